@@ -40,6 +40,20 @@ public sealed class Play : IDisposable
         return play;
     }
 
+    public static string Today { get { return "Sick_DailyTestDate\tstring\t" + DateTime.Now.Date.ToString("yyyy-MM-dd HH:mm:ss"); } }
+
+    /// <summary>From the menu: starts the selected test and opens it with its touch screen.</summary>
+    public List<string> StartTest() { return Run("click Btn_Start", "wait 9", "click TouchToStart", "wait 3"); }
+
+    /// <summary>Answers each question with the given button (1..3), then waits for the result screen.</summary>
+    public List<string> Answer(string buttons)
+    {
+        foreach (var b in buttons) Run("click Answer" + b, "wait 4");
+        return Run("wait 20");
+    }
+
+    public List<string> Look() { return Run("look"); }
     public int Pref(string key) { return UnityEngine.PlayerPrefs.GetInt(key); }
+    public bool Errors { get { return Output.Any(l => l.StartsWith("error:")); } }
     public void Dispose() { File.Delete(PrefsFile); }
 }
