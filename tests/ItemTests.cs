@@ -53,11 +53,13 @@ public class ItemTests
     /// <summary>Answers each question with the button that the chooser picks from its three scores.</summary>
     static void AnswerByScore(Play play, int questions, Func<int, int[], int> choose)
     {
-        var data = new QuestionAnswerText().questions.Select(q => q.Split(':')).ToList();
+        var text = new QuestionAnswerText();
         for (int i = 0; i < questions; i++)
         {
-            string question = play.Look().Single(l => l.StartsWith("label question: ")).Substring(16);
-            var scores = data.Single(q => q[3] == question)[1].Split('-').Select(int.Parse).ToArray();
+            var look = play.Look();
+            string shown = look.Single(l => l.StartsWith("label question: ")).Substring(16) + "@" + look.First(l => l.StartsWith("label answer: ")).Substring(14);
+            int index = Enumerable.Range(0, 100).Single(q => text.questions[q].Split(':')[3] + "@" + text.answards[q].Split('@')[0] == shown);
+            var scores = text.questions[index].Split(':')[1].Split('-').Select(int.Parse).ToArray();
             play.Run("click Answer" + (choose(i, scores) + 1), "wait 4");
         }
         play.Run("wait 20");
