@@ -33,6 +33,14 @@ static class Build
         return sprite;
     }
 
+    /// <summary>Buttons with ids 0, 1, 2... in the order of their names.</summary>
+    public static UISprite[] Buttons(Transform parent, Component target, params string[] names)
+    {
+        var buttons = new UISprite[names.Length];
+        for (int i = 0; i < names.Length; i++) buttons[i] = Button(names[i], parent, i, target);
+        return buttons;
+    }
+
     public static Texture2D Blank(string name = "blank")
     {
         return new Texture2D(4, 4) { name = name };

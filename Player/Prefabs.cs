@@ -62,8 +62,7 @@ static class Prefabs
         Prefab("Game/Replay", () =>
         {
             var replay = Add<Replay>("Replay");
-            replay.button[0] = Button("Btn_ReplayAgain", replay.transform, 0, replay);
-            replay.button[1] = Button("Btn_ReplayBack", replay.transform, 1, replay);
+            replay.button = Buttons(replay.transform, replay, "Btn_ReplayAgain", "Btn_ReplayBack");
             Fill(replay, replay.transform);
             return replay.gameObject;
         });
@@ -136,8 +135,8 @@ static class Prefabs
         settings.gameObject.AddComponent<AudioSource>();
         settings.dragger = Obj("dragger", t).AddComponent<BoxCollider>();
         settings.dragger.enabled = false;
-        var names = new[] { "Btn_SettingsBack", "Btn_Buy", "Btn_Reset", "Btn_Sound", "Btn_AD", "Btn_Restore", "Btn_Unused", "Btn_Hidden" };
-        for (int i = 0; i < 8; i++) settings.buttons[i] = Button(names[i], t, i, settings, colliderOff: i == 7);
+        settings.buttons = Buttons(t, settings, "Btn_SettingsBack", "Btn_Buy", "Btn_Reset", "Btn_Sound", "Btn_AD", "Btn_Restore", "Btn_Unused", "Btn_Hidden");
+        settings.buttons[7].GetComponent<Collider>().enabled = false;
         settings.btnBack = (UISprite)settings.buttons[0];
         for (int i = 0; i < 2; i++) settings.title[i] = Add<TweenPosition>("title" + i, t, false);
         settings.sound = new AudioClip[4];
@@ -162,12 +161,7 @@ static class Prefabs
         var page = Add<Buy_Life>("LifePurchasePage");
         page.tag = "RestorePage";
         page.gameObject.AddComponent<TweenAlpha>();
-        page.buttons = new[]
-        {
-            Button("Btn_LifeBuy", page.transform, 0, page),
-            Button("Btn_LifeBack", page.transform, 1, page),
-            Button("Btn_LifeRestore", page.transform, 2, page),
-        };
+        page.buttons = Buttons(page.transform, page, "Btn_LifeBuy", "Btn_LifeBack", "Btn_LifeRestore");
         Fill(page, page.transform);
         return page.gameObject;
     }
@@ -178,13 +172,7 @@ static class Prefabs
         var t = page.transform;
         page.tag = "RestorePage";
         page.gameObject.AddComponent<TweenAlpha>();
-        page.buttons = new[]
-        {
-            Button("Btn_AncestryBuy", t, 0, page),
-            Button("Btn_AncestryBack", t, 1, page),
-            Button("Btn_AncestryPageTwo", t, 2, page),
-            Button("Btn_AncestryRestore", t, 3, page),
-        };
+        page.buttons = Buttons(t, page, "Btn_AncestryBuy", "Btn_AncestryBack", "Btn_AncestryPageTwo", "Btn_AncestryRestore");
         page.pageOne = new UITweener[2];
         page.pageTwo = new UITweener[3];
         for (int i = 0; i < 3; i++) page.pageTwo[i] = Add<TweenAlpha>("pageTwo" + i, t, false);
@@ -208,8 +196,7 @@ static class Prefabs
     static GameObject GameMenu()
     {
         var menu = Add<GameManu>("GameMenu");
-        var names = new[] { "Btn_Cancel", "Btn_Back", "Btn_Nothing" };
-        for (int i = 0; i < 3; i++) menu.button[i] = Button(names[i], menu.transform, i, menu);
+        menu.button = Buttons(menu.transform, menu, "Btn_Cancel", "Btn_Back", "Btn_Nothing");
         menu.titlePic = new UISprite[1];
         menu.title = new UITweener[1];
         menu.fadeout = new UITweener[1];
