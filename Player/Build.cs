@@ -43,7 +43,7 @@ static class Build
 
     public static Texture2D Blank(string name = "blank")
     {
-        return new Texture2D(4, 4) { name = name };
+        return new Texture2D(4, 4, TextureFormat.RGB24, false) { name = name };
     }
 
     /// <summary>Gives every unset public field of holder (and every empty array element) a new child of parent.</summary>

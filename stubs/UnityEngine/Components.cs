@@ -49,7 +49,6 @@ namespace UnityEngine
     public class AudioClip : Object { }
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1f;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
@@ -63,12 +62,11 @@ namespace UnityEngine
         public virtual int height { get; set; }
     }
 
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+    public enum TextureFormat { RGB24 }
 
     public class Texture2D : Texture
     {
         readonly byte[] pixels;
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain)
         {
             this.width = width;

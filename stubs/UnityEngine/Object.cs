@@ -53,7 +53,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             objectName = name;
@@ -154,8 +153,6 @@ namespace UnityEngine
             }
         }
         internal Transform Root { get { return parentTransform == null ? this : parentTransform.Root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         Vector3 Scale { get { return parent == null ? localScale : Vector3.Scale(parent.Scale, localScale); } }
         public Vector3 position

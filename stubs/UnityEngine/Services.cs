@@ -8,9 +8,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, IPhonePlayer, Android }
+    public enum RuntimePlatform { IPhonePlayer, Android }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+    public enum FullScreenMovieControlMode { CancelOnInput, Hidden }
 
     public static class Application
     {
