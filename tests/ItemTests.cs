@@ -109,7 +109,14 @@ public class ItemTests
 
         using var ninth = Play.InMenu("Sick_itemNum=8");
         ninth.StartTest();
-        AnswerByScore(ninth, 10, (i, scores) => Array.FindIndex(scores, s => (s == 3) == (i < 5)));
+        int sick = 0;
+        AnswerByScore(ninth, 10, (i, scores) =>
+        {
+            int pick = Array.FindIndex(scores, s => (s == 3) == (10 - i <= 5 - sick));
+            if (pick < 0) pick = 0;
+            if (scores[pick] == 3) sick++;
+            return pick;
+        });
         Assert.Contains("label lb_sickTime: 5", ninth.Look());
         Assert.Equal(9, ninth.Pref("Sick_itemNum"));
     }
