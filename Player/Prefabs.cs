@@ -32,12 +32,12 @@ static class Prefabs
         {
             effe[1] = Button("Btn_ResetYes", page.transform, 0, page, hidden: true).gameObject.AddComponent<TweenAlpha>();
             effe[2] = Button("Btn_ResetNo", page.transform, 1, page, hidden: true).gameObject.AddComponent<TweenAlpha>();
-            return page.effe = effe;
+            page.effe = effe;
         }));
         Prefab("Menu/Sett_Sound", () => SettingsPage<Sett_Sound>("Sett_Sound", 2, (page, effe) =>
         {
             effe[1] = Button("Btn_SoundOK", page.transform, 0, page, hidden: true).gameObject.AddComponent<TweenAlpha>();
-            return page.effe = effe;
+            page.effe = effe;
         }));
         Prefab("Menu/Sett_AD", () => SettingsPage<Sett_AD>("Sett_AD", 5, (page, effe) =>
         {
@@ -45,7 +45,7 @@ static class Prefabs
             effe[2] = Add<TweenAlpha>("effe2", page.transform, false);
             effe[4] = Add<TweenAlpha>("effe4", page.transform, false);
             effe[3] = Button("Btn_AdOK", page.transform, 0, page, hidden: true).gameObject.AddComponent<TweenAlpha>();
-            return page.effe = effe;
+            page.effe = effe;
         }));
         Prefab("Menu/LifePurchasePage", LifePurchasePage);
         Prefab("Menu/GenrealPurchasePage", GenrealPurchasePage);
@@ -146,7 +146,7 @@ static class Prefabs
     }
 
     /// <summary>A hidden Settings sub page: its al, and effe with the banner and buttons hidden.</summary>
-    static GameObject SettingsPage<T>(string name, int count, System.Func<T, UITweener[], UITweener[]> buttons) where T : MonoBehaviour
+    static GameObject SettingsPage<T>(string name, int count, System.Action<T, UITweener[]> buttons) where T : MonoBehaviour
     {
         var page = Add<T>(name, null, false);
         var effe = new UITweener[count];

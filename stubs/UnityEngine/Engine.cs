@@ -287,11 +287,7 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             foreach (var pair in map.ToList())
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, from.GetType(), map);
-            if (!copy.asset)
-            {
-                foreach (var c in map.Values.OfType<MonoBehaviour>()) behaviours.Add(c);
-                Activate(copy);
-            }
+            Activate(copy);
             return original is Component comp ? (Object)map[comp] : copy;
         }
 
@@ -309,8 +305,7 @@ namespace UnityEngine
             {
                 if (c is Transform || c.destroyed) continue;
                 var clone = (Component)Activator.CreateInstance(c.GetType(), true);
-                clone.gameObject = go;
-                go.components.Add(clone);
+                go.Attach(clone);
                 map[c] = clone;
             }
             foreach (var child in source.transform.children) CloneTree(child.gameObject, go.transform, map);

@@ -48,7 +48,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
-        [NonSerialized] internal bool asset, keepOnLoad, pendingDestroy;
+        [NonSerialized] internal bool asset, keepOnLoad;
         bool active = true;
         public string tag = "Untagged";
         public Transform transform { get; private set; }
@@ -69,7 +69,6 @@ namespace UnityEngine
             if (!asset && c is MonoBehaviour mb) Engine.behaviours.Add(mb);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
