@@ -136,6 +136,7 @@ static class Prefabs
         settings.dragger = Obj("dragger", t).AddComponent<BoxCollider>();
         settings.dragger.enabled = false;
         settings.buttons = Buttons(t, settings, "Btn_SettingsBack", "Btn_Buy", "Btn_Reset", "Btn_Sound", "Btn_AD", "Btn_Restore", "Btn_Unused", "Btn_Hidden");
+        settings.buttons[6].GetComponent<Collider>().enabled = false;
         settings.buttons[7].GetComponent<Collider>().enabled = false;
         settings.btnBack = (UISprite)settings.buttons[0];
         for (int i = 0; i < 2; i++) settings.title[i] = Add<TweenPosition>("title" + i, t, false);
