@@ -513,8 +513,8 @@ public class MenuManager : MonoBehaviour
 
     /// <summary>
     /// Free players may use the personality mode only when Sick_DailyTestDate is today and
-    /// Sick_DailyTestTimes is at least 6; otherwise the check returns false. An empty or unparsable
-    /// date string makes Convert.ToDateTime throw.
+    /// Sick_DailyTestTimes is at least 6; otherwise the check returns false. SickGame.Init sets
+    /// the date at launch and again on Settings' reset.
     /// </summary>
     bool LifeModeCheck()
     {

@@ -46,6 +46,7 @@ public class Sett_Reset : MonoBehaviour {
             //リセット時は全削除
             int fullVer = PlayerPrefs.GetInt ("Sick_FullVersion");
             PlayerPrefs.DeleteAll();
+            SickGame.Init();
             PlayerPrefs.SetInt ("Sick_FullVersion", fullVer);
             yield return new WaitForSeconds(1.5f);
             PlayerPrefs.SetInt("Sick_FullVersion", fullVer);

@@ -47,11 +47,17 @@ public class PagesTests
         PlayerPrefs.SetInt("Sick_FullVersion", 1);
         var reset = play.Run("click Btn_Reset", "wait 3", "click Btn_ResetYes", "wait 3");
         Assert.Contains("scene: Logo", reset);
-        Assert.Equal(new[] { "Sick_FullVersion" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(PlayerPrefs.All, p => p.Key)));
+        Assert.Equal(111, System.Linq.Enumerable.Count(PlayerPrefs.All));
+        Assert.Equal(new[] { 1, 0, 1, 0 }, new[] { play.Pref("Sick_FullVersion"), play.Pref("Sick_FirstPlay"), play.Pref("Sick_itemShown"), play.Pref("Sick_DailyTestTimes") });
+        Assert.Equal(System.DateTime.Now.Date.ToString("yyyy-MM-dd HH:mm:ss"), PlayerPrefs.GetString("Sick_DailyTestDate"));
         Assert.Contains("scene: FirstQues", play.Run("wait 11"));
+        PlayerPrefs.SetInt("Sick_FullVersion", 0);
+        play.Run("click Answer1", "wait 3", "click Answer1", "wait 4", "click Answer2", "wait 4", "click Answer3", "wait 11");
+        Assert.Contains("button Btn_LifeBuy", play.Run("click Arrow_Right", "wait 3", "click Btn_Start", "wait 3", "look"));
+        Assert.Contains("sprite Btn_Start: main_startBtn_1", play.Run("click Btn_LifeBack", "wait 4", "click Arrow_Left", "wait 3", "look"));
 
         using var back = Play.InMenu();
-        back.Run("click Btn_Settings", "wait 7", "click Btn_SettingsBack", "wait 4");
+        Assert.Contains("click: Btn_Unused does not take a tap now", back.Run("click Btn_Settings", "wait 7", "click Btn_Unused", "click Btn_SettingsBack", "wait 4"));
         Assert.Null(Object.FindObjectOfType(typeof(Settings)));
         Assert.False(play.Errors || back.Errors);
     }
