@@ -11,7 +11,7 @@ static class Prefabs
     {
         for (int i = 1; i <= 100; i++) Resources.Register("QuesTextures/Pic" + i, Blank());
         for (int i = 1; i <= 3; i++) Resources.Register("FirstQues/Q" + i, Blank());
-        foreach (var name in new[] { "L1", "L2", "L3", "L5", "L6", "L7", "R1", "R2", "R3", "R4", "R8" })
+        foreach (var name in new[] { "L1", "L2", "L3", "L4", "L5", "L6", "L7", "R1", "R2", "R3", "R4", "R5", "R6", "R8" })
             Resources.Register("BigText/bigText_" + name, Blank());
 
         Prefab("iabWrapper", () => Add<iabWrapper>("iabWrapper").gameObject);

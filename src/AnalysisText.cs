@@ -9,7 +9,7 @@ public class AnalysisText
         "BigText/bigText_L1",
         "BigText/bigText_L2",
         "BigText/bigText_L3",
-        "BigText/bigText_L1",
+        "BigText/bigText_L4",
         "BigText/bigText_L5", 
         "BigText/bigText_L6", 
         "BigText/bigText_L7" 
@@ -19,8 +19,8 @@ public class AnalysisText
         "BigText/bigText_R2", 
         "BigText/bigText_R3", 
         "BigText/bigText_R4", 
-        "BigText/bigText_L1", 
-        "BigText/bigText_L1", 
+        "BigText/bigText_R5", 
+        "BigText/bigText_R6", 
         "BigText/bigText_R8"
     };
 

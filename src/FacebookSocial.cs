@@ -78,17 +78,17 @@ public class FacebookSocial : MonoBehaviour {
 		tex.Apply();
 
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 
 		var wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", screenshot, "Screenshot.png");
 
 		FB.API("me/photos", HttpMethod.POST, APICallback, wwwForm);
-
-		APICallback(null);
 	}
 
 	void APICallback(IGraphResult result) {
-		PlayerPrefs.SetInt("Sick_Shared", 1);
+		if (string.IsNullOrEmpty(result.Error))
+			PlayerPrefs.SetInt("Sick_Shared", 1);
 		FB.LogOut();
 		Destroy(this);
 	}

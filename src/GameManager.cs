@@ -17,6 +17,7 @@ public class GameManager : MonoBehaviour
 
     string inputCode = string.Empty;
     protected bool lockOpration = true;
+    float quesPicAlphaDuration;
     
     #region  internal methods  
     void FixedUpdate()
@@ -37,6 +38,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     IEnumerator Start()
     {
+        quesPicAlphaDuration = questionSystem.quesPicAlpha.duration;
         yield return flashEffec.flashClip = Instantiate(Resources.Load("FlashEffe/GameStart") as GameObject) as GameObject;
         flashEffec.flashClip.transform.parent = flashEffec.target;
         flashEffec.flashClip.transform.localPosition = new Vector3(-300f, 450f, 0f);
@@ -486,6 +488,7 @@ public class GameManager : MonoBehaviour
         // Restores the normal tween durations, which the answer path may have cut to 0.1 s.
         questionSystem.questionPos.duration = 0.6f;
         questionSystem.questionMask.duration = 0.3f;
+        questionSystem.quesPicAlpha.duration = quesPicAlphaDuration;
         questionSystem.questionMask.PlayForward();
         questionSystem.quesPicAlpha.PlayForward();
 

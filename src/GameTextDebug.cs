@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class GameTextDebug : MonoBehaviour {
 
@@ -12,12 +13,14 @@ public class GameTextDebug : MonoBehaviour {
         Object[] picturesQuestion = Resources.LoadAll( "QuesTextures");
         int picturesQuestionNumber = picturesQuestion.Length;
         int endPicsNume = 0;
+        HashSet<int> picNumbers = new HashSet<int>();
         foreach( Object q in picturesQuestion)
         {
             // Texture names must be "Pic" plus an integer, otherwise int.Parse throws and the
             // check stops.
             string textureName = q.name.Replace("Pic", string.Empty);
             int pickName = int.Parse(textureName);
+            picNumbers.Add(pickName);
             if (pickName > endPicsNume)
             {
                 endPicsNume = pickName;
@@ -51,21 +54,21 @@ public class GameTextDebug : MonoBehaviour {
         {
             Debug.Log("答案文本數量: " + qaText.answards.Length + " - <color=red>不符合</color>");
         }
-        // Both text arrays must hold at least questionsNumber entries, whatever their logged
-        // counts.
-        for (int i = 0; i < questionsNumber; i++)
+        // Only the lines that both text arrays hold are checked; a short count is logged above.
+        for (int i = 0; i < questionsNumber && i < qaText.questions.Length && i < qaText.answards.Length; i++)
         {
             string lineQues = qaText.questions[i];
-            // A question line needs four ':' fields. A mismatch is only logged, and the later
-            // checks still index fields 0 to 3.
+            // A question line needs four ':' fields. A mismatch is logged, and missing fields are
+            // read as empty so that the later checks still run and report them.
             string[] qus = lineQues.Split(':');
             if (qus.Length != 4)
             {
                 // 文本內容行文本行.
                 show = string.Format("題目文本格式不符合\r\n ID: {0}\r\n {1}", i, lineQues.Replace(":", "<color=red>:</color>"));
                 Debug.Log(show);
+                qus = (lineQues + ":::").Split(':');
             }
-            int Qid = int.Parse(qus[0]);
+            int Qid = int.TryParse(qus[0], out int parsedId) ? parsedId : -1;
             // A line's id must equal its position in the array.
             if(Qid != i)
             {
@@ -80,10 +83,9 @@ public class GameTextDebug : MonoBehaviour {
                 show = string.Format("題目文本格式不符合\r\n ID: {0}\r\n {1}", i, qus[0] + qus[1].Replace("-","<color=red>-</color>")+ qus[2] + qus[3]);
                 Debug.Log(show);
             }
-            int pic = int.Parse(qus[2]);
-            // This is checked against the number of loaded textures, so with 100 textures any
-            // number up to 100 passes.
-            if (pic > picturesQuestionNumber)
+            int pic = int.TryParse(qus[2], out int parsedPic) ? parsedPic : -1;
+            // The picture must be one of the loaded textures' numbers.
+            if (!picNumbers.Contains(pic))
             {
                 // 題目內容格式錯誤
                 show = string.Format("題目文本格式不符合\r\n ID: {0}\r\n {1}\r\n 此圖片不存在: Pic{2}", i, qus[0] + qus[1] + "<color=red>" + qus[2] + "</color>" + qus[3], qus[2]);

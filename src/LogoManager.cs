@@ -41,8 +41,8 @@ public class LogoManager : MonoBehaviour
 
 	IEnumerator LogoShow()
 	{
-		// A timeout of zero stops the screen from dimming while the logo and movie play.
-		Screen.sleepTimeout = 0;
+		// NeverSleep stops the screen from dimming while the logo and movie play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		TweenAlpha alpha = sprite.GetComponent<TweenAlpha>();
 		LblVersion.text = string.Format("v{0}", "1.0.1");
 

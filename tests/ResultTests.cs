@@ -40,6 +40,7 @@ public class ResultTests
         var facebook = play.Run("click Btn_Facebook", "wait 1");
         Assert.Contains("facebook: login publish_actions", facebook);
         Assert.Contains(facebook, l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^facebook: POST me/photos image Screenshot\.png [1-9]\d* bytes$"));
+        Assert.Equal(new[] { "facebook: answer me/photos", "facebook: logout" }, facebook.Where(l => l.StartsWith("facebook: answer") || l == "facebook: logout"));
         Assert.Equal(1, play.Pref("Sick_Shared"));
 
         var back = play.Run("click Btn_ScoreBack", "wait 3");

@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity.FB, AccessToken,
 // IFacebookCallbackHandler and result classes for src/Facebook/Unity's interfaces). No network:
-// Init succeeds, login grants the asked permissions, and API prints what it would post.
+// Init succeeds, login grants the asked permissions, and API prints what it would post and
+// answers on the next frame, as the upload would.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -71,7 +72,11 @@ namespace Facebook.Unity
         {
             string fields = formData == null ? "" : string.Concat(formData.binaryData.Select(d => " " + d.field + " " + d.fileName + " " + d.contents.Length + " bytes"));
             Engine.Report("facebook", method + " " + query + fields);
-            callback?.Invoke(new GraphResult { RawResult = "{\"id\":\"1\"}" });
+            Engine.NextFrame(() =>
+            {
+                Engine.Report("facebook", "answer " + query);
+                callback?.Invoke(new GraphResult { RawResult = "{\"id\":\"1\"}" });
+            });
         }
     }
 }

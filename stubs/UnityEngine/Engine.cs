@@ -35,6 +35,7 @@ namespace UnityEngine
         internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static List<Object> pendingDestroy = new List<Object>();
+        static List<Action> nextFrame = new List<Action>();
         internal static int buildingAssets, frame;
         internal static double time;
         static bool loading;
@@ -51,12 +52,15 @@ namespace UnityEngine
         public static void NewLaunch()
         {
             objects = new List<GameObject>(); behaviours = new List<MonoBehaviour>();
-            coroutines = new List<Coroutine>(); pendingDestroy = new List<Object>();
+            coroutines = new List<Coroutine>(); pendingDestroy = new List<Object>(); nextFrame = new List<Action>();
             scenes.Clear(); Resources.assets.Clear();
             buildingAssets = 0; frame = 0; time = 0; loading = false;
             pendingScene = -1; activeScene = -1; pendingSceneOperation = null; QuitRequested = false;
             Input.Clear();
         }
+
+        /// <summary>Runs the action at the start of the next frame, as a server's answer comes later.</summary>
+        public static void NextFrame(Action action) { nextFrame.Add(action); }
 
         public static void RegisterScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
         /// <summary>Builds a prefab or asset kept out of the scene.</summary>
@@ -100,6 +104,9 @@ namespace UnityEngine
         {
             frame++;
             time += FrameTime;
+            var answers = nextFrame; nextFrame = new List<Action>();
+            foreach (var answer in answers)
+                try { answer(); } catch (Exception e) { Report("error", e.GetType().Name + ": " + e.Message); }
             foreach (var mb in behaviours.ToList())
             {
                 if (mb.awoken && !mb.started && Runs(mb))

@@ -29,6 +29,8 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
     }
 
+    public static class SleepTimeout { public const int NeverSleep = -1; }
+
     public static class Handheld
     {
         public static void PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { Engine.Report("movie", path); }
